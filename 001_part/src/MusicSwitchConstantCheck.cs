@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class MusicSwitchConstantCheck : MonoBehaviour
+{
+	private float currentVolume;
+
+	void Start()
+	{
+		// Polls every 0.5 s, so a toggle takes effect within half a second.
+		InvokeRepeating("CheckMusic", 0f, 0.5f);
+	}
+
+
+	void CheckMusic()
+	{
+		// Only muting is forced. Otherwise the current volume is left as set.
+		currentVolume = gameObject.audio.volume;
+		if (PlayerPrefs.GetInt("musicEnabled", 1) > 0)
+		{
+			gameObject.audio.volume = currentVolume;
+		}
+		else
+		{
+			gameObject.audio.volume = 0f;
+		}
+	}
+}
