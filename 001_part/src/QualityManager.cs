@@ -1,6 +1,11 @@
 using UnityEngine;
 
 /// <summary>
+/// The quality QualityManager finds: High, then one step lower for each tier it drops.
+/// </summary>
+public enum Quality { VeryLow, Low, Medium, High }
+
+/// <summary>
 /// ExecuteInEditMode makes Start and Update run in the editor as well.
 /// </summary>
 [ExecuteInEditMode]
@@ -18,6 +23,7 @@ public class QualityManager : MonoBehaviour
 
 	// Default settings
 	private int qualityLevel = 1;
+	public static Quality quality = Quality.High;
 
 	// Variables to calculate the FPS
 	private double lastInterval;
@@ -68,6 +74,7 @@ public class QualityManager : MonoBehaviour
 			switch (qualityLevel)
 			{
 			case 1:
+				quality--;
 				if (enabledForQuality1.Length > 0)
 				{
 					for (int i=0; i<enabledForQuality1.Length; i++)
@@ -84,6 +91,7 @@ public class QualityManager : MonoBehaviour
 				}
 				break;
 			case 2:
+				quality--;
 				if (enabledForQuality2.Length > 0)
 				{
 					for (int i=0; i<enabledForQuality2.Length; i++)
@@ -100,6 +108,7 @@ public class QualityManager : MonoBehaviour
 				}
 				break;
 			case 3:
+				quality--;
 				if (enabledForQuality3.Length > 0)
 				{
 					for (int i=0; i<enabledForQuality3.Length; i++)
