@@ -64,7 +64,6 @@ public static class Program
 		MissileClick missileClick = missileButton.AddComponent<MissileClick>();
 		missileClick.levelManagerRef = levelManager;
 		missileClick.missileLabel = missileLabel;
-		missileClick.disableList = new GameObject[0];
 
 		Box<CoinCollect>(Make("Coin"), new Vector3(0f, 5f, 30f), true).coinCollectPrefab = sparkPrefab;
 		Box<MissileCollect>(Make("MissilePickup"), new Vector3(0f, 8f, 58f), true).missileCoinCollectPrefab = sparkPrefab;

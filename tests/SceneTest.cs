@@ -50,12 +50,12 @@ public abstract class SceneTest
 	}
 
 	/// <summary>
-	/// Starts the scene if it hasn't started, then runs frames at 60 fps.
+	/// Starts the scene if it hasn't started, then runs frames, at 60 fps unless told.
 	/// </summary>
-	protected void Play(float seconds)
+	protected void Play(float seconds, float frame = 1f / 60f)
 	{
 		scene.SetActive(true);
-		Engine.Run(seconds);
+		Engine.Run(seconds, frame);
 	}
 
 	protected void Frame()
@@ -85,7 +85,7 @@ public abstract class SceneTest
 	{
 		ship = Box("StarShip", position, false);
 		ship.tag = "Player";
-		ship.AddComponent<Rigidbody>();
+		ship.AddComponent<Rigidbody>().mass = 100f;
 		ship.AddComponent<AudioSource>();
 		ship.AddComponent<Health>();
 		ship.AddComponent<StarshipControls>().maxAltGuiTransform = Make("MaxAltitude").transform;
@@ -108,6 +108,5 @@ public abstract class SceneTest
 		missileClick = missileLabel.transform.parent.gameObject.AddComponent<MissileClick>();
 		missileClick.levelManagerRef = levelManager;
 		missileClick.missileLabel = missileLabel;
-		missileClick.disableList = new GameObject[0];
 	}
 }

@@ -82,6 +82,8 @@ namespace UnityEngine
 		/// </summary>
 		public static void Frame(float seconds)
 		{
+			// What the host asked for between frames belongs to the end of the last one.
+			EndOfFrame();
 			frameCount++;
 			Time.Advance(seconds);
 			foreach (MonoBehaviour b in behaviours.ToArray())
@@ -105,9 +107,14 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines();
 			Broadcast("LateUpdate");
+			EndOfFrame();
+			Input.EndFrame();
+		}
+
+		static void EndOfFrame()
+		{
 			foreach (Object obj in toDestroy.ToArray()) DestroyNow(obj);
 			toDestroy.Clear();
-			Input.EndFrame();
 			if (levelToLoad != null) LoadNow();
 		}
 
