@@ -150,7 +150,6 @@ public class iTween : MonoBehaviour
 	/// </summary>
 	void Update()
 	{
-		if (!enabled) return;
 		float dt = args["ignoretimescale"] is bool && (bool)args["ignoretimescale"] ? Time.unscaledDeltaTime : Time.deltaTime;
 		if (apply == null)
 		{
@@ -184,8 +183,7 @@ public class iTween : MonoBehaviour
 
 	float Ease(float p)
 	{
-		object ease = args["easetype"];
-		if (!(ease is EaseType ? (EaseType)ease == EaseType.easeInOutQuint : "easeInOutQuint".Equals(ease))) return p;
+		if (Convert.ToString(args["easetype"]) != EaseType.easeInOutQuint.ToString()) return p;
 		return p < 0.5f ? 16f * p * p * p * p * p : 1f - Mathf.Pow(-2f * p + 2f, 5f) / 2f;
 	}
 }

@@ -36,7 +36,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void Reset()
 		{
-			foreach (GameObject go in objects.ToArray()) DestroyNow(go);
+			Unload();
 			objects.Clear();
 			behaviours.Clear();
 			invokes.Clear();
@@ -336,6 +336,25 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// The scene's objects go: every script gets OnDisable first, then all are destroyed.
+		/// </summary>
+		static void Unload()
+		{
+			List<GameObject> roots = objects.FindAll(go => go.transform.parent == null && !go.prefab);
+			foreach (MonoBehaviour b in behaviours.ToArray())
+			{
+				Transform root = b.transform;
+				while (root.parent != null) root = root.parent;
+				if (b.live && roots.Contains(root.gameObject))
+				{
+					b.live = false;
+					Call(b, "OnDisable", null);
+				}
+			}
+			foreach (GameObject go in roots) DestroyNow(go);
+		}
+
+		/// <summary>
 		/// Asks for a level load at the end of the frame.
 		/// </summary>
 		internal static void Load(string name) { levelToLoad = name; }
@@ -346,8 +365,7 @@ namespace UnityEngine
 		{
 			string name = levelToLoad;
 			levelToLoad = null;
-			foreach (GameObject go in objects.ToArray())
-				if (go.transform.parent == null && !go.prefab) DestroyNow(go);
+			Unload();
 			Application.loadedLevelName = name;
 			Application.loadedLevel = scenes.IndexOf(name);
 			Action build;

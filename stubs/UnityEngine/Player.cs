@@ -41,6 +41,7 @@ namespace UnityEngine
 			frameDelta = realDelta = 0f;
 			scale = 1f;
 			fixedDeltaTime = 0.02f;
+			inFixedStep = false;
 		}
 	}
 
