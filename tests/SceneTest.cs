@@ -21,6 +21,7 @@ public abstract class SceneTest
 		Engine.Reset();
 		Globals.gameState = Globals.GameState.PLAYING;
 		Globals.targetStore = Globals.TargetStore.Google;
+		LevelManager.levelState = LevelManager.LevelState.Start1;
 		MogaConnection.connection = 0;
 		QualityManager.quality = Quality.High;
 		UpgradesGuiManager.currentDisplayItem = null;
