@@ -119,11 +119,8 @@ namespace UnityEngine
 		{
 			if (!activeInHierarchy) return null;
 			T found = GetComponent<T>();
-			foreach (Transform child in transform.children)
-			{
-				if (found != null) break;
-				found = child.gameObject.GetComponentInChildren<T>();
-			}
+			for (int i = 0; found == null && i < transform.children.Count; i++)
+				found = transform.children[i].gameObject.GetComponentInChildren<T>();
 			return found;
 		}
 
@@ -168,22 +165,21 @@ namespace UnityEngine
 
 	public class Component : Object
 	{
-		[NonSerialized] internal GameObject owner;
+		[field: NonSerialized] public GameObject gameObject { get; internal set; }
 
-		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
-		public Transform transform { get { return owner.transform; } }
-		public override string name { get { return owner.name; } set { owner.name = value; } }
-		public string tag { get { return owner.tag; } set { owner.tag = value; } }
+		public Transform transform { get { return gameObject.transform; } }
+		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 
-		public T GetComponent<T>() where T : Component { return owner.GetComponent<T>(); }
-		public T GetComponentInChildren<T>() where T : Component { return owner.GetComponentInChildren<T>(); }
-		public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
+		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
+		public T GetComponentInChildren<T>() where T : Component { return gameObject.GetComponentInChildren<T>(); }
+		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
+		public void SendMessage(string methodName, object value) { gameObject.SendMessage(methodName, value); }
 
-		public AudioSource audio { get { return owner.audio; } }
-		public Renderer renderer { get { return owner.renderer; } }
-		public Rigidbody rigidbody { get { return owner.rigidbody; } }
-		public Collider collider { get { return owner.collider; } }
+		public AudioSource audio { get { return gameObject.audio; } }
+		public Renderer renderer { get { return gameObject.renderer; } }
+		public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
+		public Collider collider { get { return gameObject.collider; } }
 	}
 
 	public class Behaviour : Component
