@@ -115,6 +115,9 @@ public class TweenAlpha : UITweener
 
 	protected override void Sample(float t)
 	{
-		if (renderer) renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, Mathf.Lerp(from, to, t));
+		if (!renderer) return;
+		Color color = renderer.material.color;
+		color.a = Mathf.Lerp(from, to, t);
+		renderer.material.color = color;
 	}
 }

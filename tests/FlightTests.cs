@@ -55,9 +55,7 @@ public class FlightTests : SceneTest
 	[Fact]
 	public void PadFliesFiresOnL1AndPausesOnStart()
 	{
-		Add<MogaConnection>("Moga");
-		MotionEventController pad = MotionEventController.getInstance();
-		pad.connect();
+		MotionEventController pad = Pad();
 		Level(1);
 		GameObject pauseMenu = Make("PauseMenu");
 		pauseMenu.SetActive(false);
@@ -78,9 +76,7 @@ public class FlightTests : SceneTest
 	[Fact]
 	public void PadButtonClicksOnlyOnAPressAfterARelease()
 	{
-		Add<MogaConnection>("Moga");
-		MotionEventController pad = MotionEventController.getInstance();
-		pad.connect();
+		MotionEventController pad = Pad();
 		pad.press(MotionEventController.KEYCODE_BUTTON_B);
 		UIToggle button = Add<UIToggle>("Button");
 		button.gameObject.AddComponent<ButtonFiresClick>().buttonBControls = true;

@@ -162,8 +162,7 @@ public class LevelTests : SceneTest
 	[Fact]
 	public void TutorialTriggerPausesUntilThePadsAButton()
 	{
-		Add<MogaConnection>("Moga");
-		MotionEventController.getInstance().connect();
+		MotionEventController pad = Pad();
 		Ship(new Vector3(0f, 5f, 0f));
 		GameObject popup = Make("Popup"), hud = Make("Hud");
 		popup.SetActive(false);
@@ -177,7 +176,7 @@ public class LevelTests : SceneTest
 		Assert.True(popup.activeSelf);
 		Assert.False(hud.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
-		MotionEventController.getInstance().press(MotionEventController.KEYCODE_BUTTON_A);
+		pad.press(MotionEventController.KEYCODE_BUTTON_A);
 		Play(0.1f);
 		Assert.True(hud.activeSelf);
 		Assert.False(start);

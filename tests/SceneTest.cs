@@ -82,6 +82,17 @@ public abstract class SceneTest
 		return cam.AddComponent<Camera>();
 	}
 
+	/// <summary>
+	/// The MOGA pad, connected, with the scene's MogaConnection watching it.
+	/// </summary>
+	protected MotionEventController Pad()
+	{
+		Add<MogaConnection>("Moga");
+		MotionEventController pad = MotionEventController.getInstance();
+		pad.connect();
+		return pad;
+	}
+
 	protected GameObject Ship(Vector3 position)
 	{
 		ship = Box("StarShip", position, false);

@@ -46,9 +46,7 @@ public class SettingsTests : SceneTest
 		Frame();
 		invert.SendMessage("OnClick");
 		Assert.Equal(1, PlayerPrefs.GetInt("invertedPitch", 0));
-		Add<MogaConnection>("Moga");
-		MotionEventController.getInstance().connect();
-		MotionEventController.getInstance().setAxisValue(MotionEvent.AXIS_RZ, -1f);
+		Pad().setAxisValue(MotionEvent.AXIS_RZ, -1f);
 		Ship(new Vector3(0f, 50f, 0f));
 		Play(1f);
 		float pitch = ship.transform.eulerAngles.x;

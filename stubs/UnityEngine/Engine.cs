@@ -17,7 +17,7 @@ namespace UnityEngine
 		static List<Object> toDestroy = new List<Object>();
 		static List<string> scenes = new List<string>();
 		static Dictionary<string, Action> builders = new Dictionary<string, Action>();
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static string levelToLoad;
 		static double fixedTimeLeft;
 		internal static int frameCount;
@@ -129,7 +129,7 @@ namespace UnityEngine
 		static void Broadcast(string message)
 		{
 			foreach (MonoBehaviour b in behaviours.ToArray())
-				if (b.live && b.started && !b.destroyed) Call(b, message, null);
+				if (b.live && b.started) Call(b, message, null);
 		}
 
 		/// <summary>
@@ -138,7 +138,7 @@ namespace UnityEngine
 		internal static bool Call(MonoBehaviour b, string name, object[] args)
 		{
 			int count = args == null ? 0 : args.Length;
-			string key = b.GetType().FullName + "." + name + "/" + count;
+			var key = (b.GetType(), name, count);
 			MethodInfo method;
 			if (!methods.TryGetValue(key, out method))
 			{
@@ -155,7 +155,7 @@ namespace UnityEngine
 			if (method == null) return false;
 			try
 			{
-				method.Invoke(b, method.GetParameters().Length == 0 ? null : args);
+				method.Invoke(b, args == null || method.GetParameters().Length == 0 ? null : args);
 			}
 			catch (TargetInvocationException e)
 			{
@@ -191,6 +191,13 @@ namespace UnityEngine
 			Call(b, live ? "OnEnable" : "OnDisable", null);
 		}
 
+		static void Disable(MonoBehaviour b)
+		{
+			if (!b.live) return;
+			b.live = false;
+			Call(b, "OnDisable", null);
+		}
+
 		internal static void Destroy(Object obj)
 		{
 			if (obj && !toDestroy.Contains(obj)) toDestroy.Add(obj);
@@ -211,11 +218,7 @@ namespace UnityEngine
 			}
 			Component component = (Component)obj;
 			MonoBehaviour b = component as MonoBehaviour;
-			if (b != null && b.live)
-			{
-				b.live = false;
-				Call(b, "OnDisable", null);
-			}
+			if (b != null) Disable(b);
 			component.destroyed = true;
 			if (component is Transform) return;
 			component.gameObject.components.Remove(component);
@@ -340,18 +343,9 @@ namespace UnityEngine
 		/// </summary>
 		static void Unload()
 		{
-			List<GameObject> roots = objects.FindAll(go => go.transform.parent == null && !go.prefab);
-			foreach (MonoBehaviour b in behaviours.ToArray())
-			{
-				Transform root = b.transform;
-				while (root.parent != null) root = root.parent;
-				if (b.live && roots.Contains(root.gameObject))
-				{
-					b.live = false;
-					Call(b, "OnDisable", null);
-				}
-			}
-			foreach (GameObject go in roots) DestroyNow(go);
+			// Only scene scripts are live: prefabs never get calls.
+			foreach (MonoBehaviour b in behaviours.ToArray()) Disable(b);
+			foreach (GameObject go in objects.FindAll(go => go.transform.parent == null && !go.prefab)) DestroyNow(go);
 		}
 
 		/// <summary>
