@@ -38,6 +38,7 @@ public class HomeTests : SceneTest
 		home.normalText = Add<Renderer>("Normal").gameObject;
 		home.hardText = Add<Renderer>("Hard").gameObject;
 		home.musicToFade = Add<AudioSource>("Music").gameObject;
+		home.musicToFade.AddComponent<MusicSwitchConstantCheck>();
 		loading = Make("Loading").AddComponent<Renderer>().gameObject.AddComponent<TweenAlpha>();
 		loading.from = 1f;
 		loading.to = 0f;
@@ -69,6 +70,7 @@ public class HomeTests : SceneTest
 		Assert.Equal("", Application.loadedLevelName);
 		Play(0.3f);
 		Assert.Equal("Map", Application.loadedLevelName);
+		Play(1f);
 	}
 
 	[Fact]

@@ -153,6 +153,12 @@ public class WorldTests : SceneTest
 		Frame();
 		Assert.False(fancy.activeSelf);
 		Assert.True(plain.gameObject.activeSelf);
+		Play(8f, 0.05f);
+		Assert.Equal(Quality.VeryLow, QualityManager.quality);
+		Engine.AddScene("Slow", () => new GameObject("Quality").AddComponent<QualityManager>().minAllowedFPS = 30f);
+		Application.LoadLevel("Slow");
+		Play(12.1f, 0.05f);
+		Assert.Equal(Quality.VeryLow, QualityManager.quality);
 	}
 
 	[Fact]

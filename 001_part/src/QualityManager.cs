@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The quality QualityManager finds: High, then one step lower for each tier it drops.
+/// The quality QualityManager finds: High, then one step lower for each tier it drops, down to VeryLow.
 /// </summary>
 public enum Quality { VeryLow, Low, Medium, High }
 
@@ -74,7 +74,7 @@ public class QualityManager : MonoBehaviour
 			switch (qualityLevel)
 			{
 			case 1:
-				quality--;
+				if (quality > Quality.VeryLow) quality--;
 				if (enabledForQuality1.Length > 0)
 				{
 					for (int i=0; i<enabledForQuality1.Length; i++)
@@ -91,7 +91,7 @@ public class QualityManager : MonoBehaviour
 				}
 				break;
 			case 2:
-				quality--;
+				if (quality > Quality.VeryLow) quality--;
 				if (enabledForQuality2.Length > 0)
 				{
 					for (int i=0; i<enabledForQuality2.Length; i++)
@@ -108,7 +108,7 @@ public class QualityManager : MonoBehaviour
 				}
 				break;
 			case 3:
-				quality--;
+				if (quality > Quality.VeryLow) quality--;
 				if (enabledForQuality3.Length > 0)
 				{
 					for (int i=0; i<enabledForQuality3.Length; i++)

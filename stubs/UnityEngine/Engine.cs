@@ -222,7 +222,7 @@ namespace UnityEngine
 			component.destroyed = true;
 			if (component is Transform) return;
 			component.gameObject.components.Remove(component);
-			if (b == null) return;
+			if (ReferenceEquals(b, null)) return;
 			behaviours.Remove(b);
 			invokes.RemoveAll(i => ReferenceEquals(i.owner, b));
 			coroutines.RemoveAll(c => ReferenceEquals(c.owner, b));
