@@ -49,14 +49,14 @@ public class iTween : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Scales to "amount".
+	/// Multiplies the scale by "amount".
 	/// </summary>
-	public static void ScaleTo(GameObject target, Hashtable args)
+	public static void ScaleBy(GameObject target, Hashtable args)
 	{
 		Transform tr = target.transform;
 		Launch(target, "scale", args, () =>
 		{
-			Vector3 from = tr.localScale, to = (Vector3)args["amount"];
+			Vector3 from = tr.localScale, to = Vector3.Scale(from, (Vector3)args["amount"]);
 			return p => tr.localScale = Vector3.Lerp(from, to, p);
 		});
 	}

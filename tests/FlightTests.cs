@@ -71,6 +71,11 @@ public class FlightTests : SceneTest
 		Frame();
 		Assert.True(pauseMenu.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
+		ResumeClick resume = Add<ResumeClick>("Resume");
+		resume.targetGO = pauseMenu;
+		resume.OnClick();
+		Frame();
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]

@@ -122,7 +122,7 @@ public class HomeTests : SceneTest
 		Assert.Equal((int)Globals.Difficulty.Hard, PlayerPrefs.GetInt("difficulty"));
 		Assert.True(home.hardText.renderer.enabled);
 		Assert.False(home.normalText.renderer.enabled);
-		Tap(difficulty);
+		Tap(difficulty, true);
 		Assert.Equal(Globals.Difficulty.Easy, Globals.difficulty);
 		Assert.True(home.easyText.renderer.enabled);
 		Assert.False(home.hardText.renderer.enabled);

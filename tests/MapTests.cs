@@ -67,6 +67,16 @@ public class MapTests : SceneTest
 	}
 
 	[Fact]
+	public void EscapeOnTheOpeningMapLeaves()
+	{
+		MapScene();
+		Play(1.5f);
+		Input.PressKey(KeyCode.Escape);
+		Frame();
+		Assert.Equal("Home", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void MenuButtonFadesOutToHome()
 	{
 		MapScene();
@@ -112,6 +122,8 @@ public class MapTests : SceneTest
 		w1.SendMessage("OnClick");
 		Assert.Equal((int)Globals.Weapons.badBeam, PlayerPrefs.GetInt("currentWeapon"));
 		Assert.Equal(0f, equipped.position.x);
+		Frame();
+		Assert.True(upgradeButton.activeSelf);
 		PlayerPrefs.SetInt("weaponUpgrades2", 1);
 		w2.SendMessage("OnClick");
 		Frame();

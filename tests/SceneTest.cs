@@ -65,14 +65,17 @@ public abstract class SceneTest
 	}
 
 	/// <summary>
-	/// A mouse click on the object, seen by a camera at the origin looking along +z.
+	/// A mouse click, or a finger's tap, on the object, seen by a camera at the origin looking along +z.
 	/// </summary>
-	protected void Tap(Transform target)
+	protected void Tap(Transform target, bool touch = false)
 	{
 		Vector3 p = target.position;
 		float h = p.z * (float)Math.Tan(Math.PI / 6), w = h * Screen.width / Screen.height;
-		Input.Click(new Vector3((p.x / w + 1f) * Screen.width / 2f, (p.y / h + 1f) * Screen.height / 2f, 0f));
+		Vector2 point = new Vector2((p.x / w + 1f) * Screen.width / 2f, (p.y / h + 1f) * Screen.height / 2f);
+		if (touch) Input.touches = new[] { new Touch(point, TouchPhase.Began) };
+		else Input.Click(point);
 		Frame();
+		Input.touches = new Touch[0];
 	}
 
 	protected Camera MainCamera()

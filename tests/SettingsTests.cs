@@ -65,11 +65,15 @@ public class SettingsTests : SceneTest
 		click.SendMessage("OnClick");
 		Assert.Equal(0, PlayerPrefs.GetInt("musicEnabled", 1));
 		Play(0.6f);
-		Assert.Equal(0f, level.volume);
+		Assert.True(level.mute);
 		AudioSource menu = Add<AudioSource>("MenuMusic");
 		menu.gameObject.AddComponent<MusicSwitch>();
 		Frame();
 		Assert.Equal(0f, menu.volume);
+		click.SendMessage("OnClick");
+		Play(0.6f);
+		Assert.False(level.mute);
+		Assert.Equal(1f, level.volume);
 	}
 
 	[Fact]

@@ -11,7 +11,7 @@ public class WorldTests : SceneTest
 	{
 		Ship(new Vector3(0f, 5f, 50f)).rigidbody.isKinematic = true;
 		ObjectMotion patrol = Add<ObjectMotion>("Patrol", new Vector3(0f, 2f, 0f));
-		patrol.waypoints = new[] { Make("Point", null, new Vector3(10f, 7f, 0f)).transform };
+		patrol.waypoints = new[] { Make("Point", null, new Vector3(10f, 9f, 0f)).transform, Make("Next", null, new Vector3(10f, 2f, 40f)).transform };
 		GameObject hunter = Make("Hunter", null, new Vector3(0f, 0.5f, 0f));
 		Make("Thrust", hunter.transform).AddComponent<HunterThrustController>();
 		GameObject slow = Make("SlowHunter");
@@ -27,7 +27,7 @@ public class WorldTests : SceneTest
 		rock.AddComponent<Rigidbody>();
 		rock.AddComponent<KnockBack>();
 		Play(1f);
-		Assert.True(patrol.transform.position.x > 5f);
+		Assert.True(patrol.transform.position.x > 5f && patrol.transform.position.z > 5f);
 		Assert.Equal(2f, patrol.transform.position.y);
 		Assert.Equal(new Vector3(0f, 1f, 5f), hunter.transform.position);
 		Assert.Equal(2f, slow.rigidbody.velocity.z, 2);

@@ -138,8 +138,9 @@ public class HomeButtonManager : MonoBehaviour
 			}
 		}
 		
-		//	Handle mouse clicks for Unity Editor testing
-		if (Input.GetMouseButtonDown(0))
+		//	Handle mouse clicks for Unity Editor testing; a touch is also reported as a click, so
+		//	clicks count only while no finger is down.
+		if (Input.touchCount == 0 && Input.GetMouseButtonDown(0))
 		{
 			ray = mainCam.ScreenPointToRay (Input.mousePosition);
 			Physics.Raycast (ray, out hit, 100f);

@@ -60,7 +60,7 @@ public class MapSceneManager : MonoBehaviour
 			MoveItOn(upgradeButtonTransform, subOnScreenPoint.transform.position, moveInterval * 4f);
 			MoveItOn(menuButtonTransform, subOnScreenPoint.transform.position, moveInterval * 6f);
 			MoveItOn(levelGroupTransform, onScreenPoint.transform.position, moveInterval * 2f);
-			mapIsOn = false;
+			mapIsOn = true;
 		}
 	}
 
@@ -87,7 +87,7 @@ public class MapSceneManager : MonoBehaviour
 			}
 		}
 
-		if (Input.GetMouseButtonDown(0))
+		if (Input.touchCount == 0 && Input.GetMouseButtonDown(0))
 		{
 			ray = mainCam.ScreenPointToRay(Input.mousePosition);
 			

@@ -18,10 +18,11 @@ public class MusicSwitchConstantCheck : MonoBehaviour
 		if (PlayerPrefs.GetInt("musicEnabled", 1) > 0)
 		{
 			gameObject.audio.volume = currentVolume;
+			gameObject.audio.mute = false;
 		}
 		else
 		{
-			gameObject.audio.volume = 0f;
+			gameObject.audio.mute = true;
 		}
 	}
 }

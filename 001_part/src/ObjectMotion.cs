@@ -34,8 +34,9 @@ public class ObjectMotion : MonoBehaviour {
 			return;
 		}
 		// Squared distances avoid a square root; the default threshold of 5 means within 5 units
-		// the next waypoint is taken, wrapping to 0.
-		if ((tr.position - waypoints [currentWaypoint].position).sqrMagnitude < rangeThreshold*rangeThreshold) {
+		// the next waypoint is taken, wrapping to 0. Height is left out, as the object never
+		// changes it.
+		if (Vector3.Scale(tr.position - waypoints [currentWaypoint].position, new Vector3(1f, 0f, 1f)).sqrMagnitude < rangeThreshold*rangeThreshold) {
 			currentWaypoint++;
 			if (currentWaypoint > (waypoints.Length - 1)) {
 				currentWaypoint = 0;

@@ -28,11 +28,12 @@ public class PauseControllerMoga : MonoBehaviour
 			{
 				buttonBeenUp = true;
 			}
-			// Start must be seen released before a press counts. The time scale check stops
+			// Start must be seen released before each press counts. The time scale check stops
 			// repeated pauses while the game is already paused.
 			if (start == MotionEventController.ACTION_DOWN && buttonBeenUp &&
 			   Time.timeScale > 0f && Globals.gameState == Globals.GameState.PLAYING)
 			{
+				buttonBeenUp = false;
 				pauseButton.GetComponent<ActiveStateClick>().OnClick();
 			}
 		}

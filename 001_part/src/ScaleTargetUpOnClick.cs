@@ -7,6 +7,6 @@ public class ScaleTargetUpOnClick : MonoBehaviour {
 
 	void OnClick() {
 		// Ignoring timescale lets the scale run while the game is paused.
-		iTween.ScaleTo(target, iTween.Hash("amount",scaleAmount,"time",scaleTime,"ignoretimescale",true));
+		iTween.ScaleBy(target, iTween.Hash("amount",scaleAmount,"time",scaleTime,"ignoretimescale",true));
 	}
 }

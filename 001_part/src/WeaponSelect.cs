@@ -141,8 +141,7 @@ public class WeaponSelect : MonoBehaviour {
 	}
 	/// <summary>
 	/// Every button polls each frame. The button named in UpgradesGuiManager.currentDisplayItem
-	/// redraws the shared panel, and every other button hides it, so the final state depends on the
-	/// order scripts run in.
+	/// redraws the shared panel; the others hide it only while no item is named.
 	/// </summary>
 	private void Update()
 	{
@@ -163,10 +162,10 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(currentUpgradeLevel);
 			}
-			else //disable other weapons
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
 			{
 				// The panel objects are shared by all buttons, so a non-selected button switches
-				// them off here. A selected button must run after these to show them again.
+				// them off here only while no item is shown; else it would undo the selected one.
 				DisableStuff();
 			}
 			break;
@@ -181,7 +180,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades2", 0));
 			}
-			else //disable other weapons
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -197,7 +196,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades3", 0));
 			}
-			else //disable other weapons
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -213,7 +212,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades4", 0));
 			}
-			else //disable other weapons
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -229,7 +228,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades5", 0));
 			}
-			else //disable other weapons
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -248,7 +247,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades1", 1));
 			}
-			else //disable other shields
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
 			{
 				DisableStuff();
 			}
@@ -264,7 +263,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades2", 0));
 			}
-			else //disable other shields
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
 			{
 				DisableStuff();
 			}
@@ -280,7 +279,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades3", 0));
 			}
-			else //disable other shields
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
 			{
 				DisableStuff();
 			}
@@ -296,7 +295,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades4", 0));
 			}
-			else //disable other shields
+			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
 			{
 				DisableStuff();
 			}
@@ -307,7 +306,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayMissileUpgrades(PlayerPrefs.GetInt("missileNum", 0));
 			}
-			else
+			else if (UpgradesGuiManager.currentDisplayItem == null)
 			{
 				DisableStuff();
 			}
@@ -318,15 +317,16 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayReviveUpgrades(PlayerPrefs.GetInt("reviveNum", 0));
 			}
-			else
+			else if (UpgradesGuiManager.currentDisplayItem == null)
 			{
 				DisableStuff();
 			}
 			break;
 			
-		// An unrecognised button name only ever hides the shared panel.
+		// An unrecognised button name only ever hides the shared panel, while no item is shown.
 		default:
-			DisableStuff();
+			if (UpgradesGuiManager.currentDisplayItem == null)
+				DisableStuff();
 			break;
 		}
 	}

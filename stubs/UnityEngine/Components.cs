@@ -35,6 +35,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
+		public bool mute;
 
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }

@@ -59,19 +59,26 @@ namespace UnityEngine
 
 	/// <summary>
 	/// The host sets acceleration and touches, and presses keys and the mouse for the next frame.
+	/// As on a device, the first touch is also reported as the mouse.
 	/// </summary>
 	public static class Input
 	{
 		public static Vector3 acceleration;
-		public static Vector3 mousePosition;
 		public static Touch[] touches = new Touch[0];
 		static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
 		static bool mouseDown;
+		static Vector3 mouse;
+
+		public static Vector3 mousePosition
+		{
+			get { return touches.Length > 0 ? (Vector3)touches[0].position : mouse; }
+			set { mouse = value; }
+		}
 
 		public static int touchCount { get { return touches.Length; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && (mouseDown || touches.Length > 0 && touches[0].phase == TouchPhase.Began); }
 
 		public static void PressKey(KeyCode key) { keysDown.Add(key); }
 
