@@ -8,8 +8,7 @@ public class MapTests : SceneTest
 {
 	MapSceneManager map;
 	UpgradesGuiManager upgrades;
-	GameObject buyButton, upgradeButton, dimmer;
-	UILabel costLabel;
+	GameObject dimmer;
 	Transform equipped;
 
 	Transform MapButton(string name, Vector3 position, Transform parent = null)
@@ -88,17 +87,21 @@ public class MapTests : SceneTest
 		Assert.Equal("Home", Application.loadedLevelName);
 	}
 
+	/// <summary>
+	/// A shop button with its own prices, texts and Buy/Upgrade buttons; the dimmer and the
+	/// equipped marker are shared.
+	/// </summary>
 	WeaponSelect ShopButton(string name, float x)
 	{
 		WeaponSelect select = Add<WeaponSelect>(name, new Vector3(x, 0f, 0f));
 		select.weaponCostCoinIcon = Make("CoinIcon");
 		select.weaponCostTextIcon = Add<UILabel>("CoinText");
-		select.weaponCostLabel = costLabel = costLabel ?? Add<UILabel>("Cost");
+		select.weaponCostLabel = Add<UILabel>("Cost");
 		select.weaponUpgradeCostLabel = Add<UILabel>("UpgradeCost");
 		select.itemDescriptionTitle = Add<UILabel>("Title");
 		select.itemDescription = Add<UILabel>("Description");
-		select.buyButton = buyButton = buyButton ?? Make("Buy");
-		select.upgradeButton = upgradeButton = upgradeButton ?? Make("Upgrade");
+		select.buyButton = Make("Buy");
+		select.upgradeButton = Make("Upgrade");
 		select.dimmer = dimmer = dimmer ?? Make("Dimmer");
 		select.upgradeBox1 = select.upgradeBox2 = select.upgradeBox3 = select.upgradeBox4 = Make("Box");
 		select.weaponEquippedGui = equipped = equipped ?? Make("Equipped", null, new Vector3(9f, 9f, 9f)).transform;
@@ -115,20 +118,23 @@ public class MapTests : SceneTest
 		w2.SendMessage("OnClick");
 		Frame();
 		Assert.Equal("W2Button", UpgradesGuiManager.currentDisplayItem);
-		Assert.True(buyButton.activeSelf && dimmer.activeSelf);
-		Assert.False(upgradeButton.activeSelf);
-		Assert.Equal(Globals.weaponCost2.ToString(), costLabel.text);
+		Assert.True(w2.buyButton.activeSelf && dimmer.activeSelf);
+		Assert.False(w2.upgradeButton.activeSelf || w1.upgradeButton.activeSelf);
+		Assert.Equal(Globals.weaponCost2.ToString(), w2.weaponCostLabel.text);
+		Assert.True(w2.weaponCostLabel.gameObject.activeSelf);
 		Assert.Equal(9f, equipped.position.x);
 		w1.SendMessage("OnClick");
 		Assert.Equal((int)Globals.Weapons.badBeam, PlayerPrefs.GetInt("currentWeapon"));
 		Assert.Equal(0f, equipped.position.x);
 		Frame();
-		Assert.True(upgradeButton.activeSelf);
+		Assert.True(w1.upgradeButton.activeSelf && w1.weaponUpgradeCostLabel.gameObject.activeSelf);
+		Assert.False(w2.buyButton.activeSelf || w2.weaponCostLabel.gameObject.activeSelf);
 		PlayerPrefs.SetInt("weaponUpgrades2", 1);
 		w2.SendMessage("OnClick");
 		Frame();
-		Assert.True(upgradeButton.activeSelf);
-		Assert.False(buyButton.activeSelf || dimmer.activeSelf);
+		Assert.True(w2.upgradeButton.activeSelf);
+		Assert.False(w1.upgradeButton.activeSelf || w1.weaponUpgradeCostLabel.gameObject.activeSelf);
+		Assert.False(w2.buyButton.activeSelf || dimmer.activeSelf);
 		Assert.Equal(2f, equipped.position.x);
 	}
 

@@ -141,7 +141,7 @@ public class WeaponSelect : MonoBehaviour {
 	}
 	/// <summary>
 	/// Every button polls each frame. The button named in UpgradesGuiManager.currentDisplayItem
-	/// redraws the shared panel; the others hide it only while no item is named.
+	/// shows its own details, and every other button hides its own.
 	/// </summary>
 	private void Update()
 	{
@@ -162,10 +162,10 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(currentUpgradeLevel);
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
+			else //disable other weapons
 			{
-				// The panel objects are shared by all buttons, so a non-selected button switches
-				// them off here only while no item is shown; else it would undo the selected one.
+				// Each button has its own price labels, texts and Buy/Upgrade buttons, so a button
+				// that is not selected switches its own off here.
 				DisableStuff();
 			}
 			break;
@@ -180,7 +180,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades2", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
+			else //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -196,7 +196,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades3", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
+			else //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -212,7 +212,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades4", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
+			else //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -228,7 +228,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayWeaponUpgrades(PlayerPrefs.GetInt("weaponUpgrades5", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other weapons
+			else //disable other weapons
 			{
 				DisableStuff();
 			}
@@ -247,7 +247,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades1", 1));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
+			else //disable other shields
 			{
 				DisableStuff();
 			}
@@ -263,7 +263,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades2", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
+			else //disable other shields
 			{
 				DisableStuff();
 			}
@@ -279,7 +279,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades3", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
+			else //disable other shields
 			{
 				DisableStuff();
 			}
@@ -295,7 +295,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayShieldUpgrades(PlayerPrefs.GetInt("shieldUpgrades4", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null) //disable other shields
+			else //disable other shields
 			{
 				DisableStuff();
 			}
@@ -306,7 +306,7 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayMissileUpgrades(PlayerPrefs.GetInt("missileNum", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null)
+			else
 			{
 				DisableStuff();
 			}
@@ -317,16 +317,15 @@ public class WeaponSelect : MonoBehaviour {
 			{
 				DisplayReviveUpgrades(PlayerPrefs.GetInt("reviveNum", 0));
 			}
-			else if (UpgradesGuiManager.currentDisplayItem == null)
+			else
 			{
 				DisableStuff();
 			}
 			break;
 			
-		// An unrecognised button name only ever hides the shared panel, while no item is shown.
+		// An unrecognised button name only ever hides the shared panel.
 		default:
-			if (UpgradesGuiManager.currentDisplayItem == null)
-				DisableStuff();
+			DisableStuff();
 			break;
 		}
 	}
