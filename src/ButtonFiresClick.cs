@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Turns MOGA gamepad buttons into NGUI-style taps by sending "OnClick" to this object when a
-/// chosen button is released.
+/// chosen button is pressed.
 /// </summary>
 public class ButtonFiresClick : MonoBehaviour
 {
@@ -27,14 +27,14 @@ public class ButtonFiresClick : MonoBehaviour
 		{
 			if (buttonAControls)
 			{
-				int keyEvent = MogaConnection.mController.getKeyCode(96);
-				if (keyEvent == 1)
+				int keyEvent = MogaConnection.mController.getKeyCode(MotionEventController.KEYCODE_BUTTON_A);
+				if (keyEvent == MotionEventController.ACTION_UP)
 				{
-					// A reading of 1 arms the button; the click fires on the next reading of 0, so
+					// An up reading arms the button; the click fires on the next down reading, so
 					// holding a button never repeats the click.
 					buttonAWasUp = true;
 				}
-				if (keyEvent == 0 && buttonAWasUp)
+				if (keyEvent == MotionEventController.ACTION_DOWN && buttonAWasUp)
 				{
 					buttonAWasUp = false;
 					gameObject.SendMessage("OnClick");
@@ -42,12 +42,12 @@ public class ButtonFiresClick : MonoBehaviour
 			}
 			if (buttonBControls)
 			{
-				int keyEvent = MogaConnection.mController.getKeyCode(97);
-				if (keyEvent == 1)
+				int keyEvent = MogaConnection.mController.getKeyCode(MotionEventController.KEYCODE_BUTTON_B);
+				if (keyEvent == MotionEventController.ACTION_UP)
 				{
 					buttonBWasUp = true;
 				}
-				if (keyEvent == 0 && buttonBWasUp)
+				if (keyEvent == MotionEventController.ACTION_DOWN && buttonBWasUp)
 				{
 					buttonBWasUp = false;
 					gameObject.SendMessage("OnClick");
@@ -55,12 +55,12 @@ public class ButtonFiresClick : MonoBehaviour
 			}
 			if (buttonL1Controls)
 			{
-				int keyEvent = MogaConnection.mController.getKeyCode(102);
-				if (keyEvent == 1)
+				int keyEvent = MogaConnection.mController.getKeyCode(MotionEventController.KEYCODE_BUTTON_L1);
+				if (keyEvent == MotionEventController.ACTION_UP)
 				{
 					buttonL1WasUp = true;
 				}
-				if (keyEvent == 0 && buttonL1WasUp)
+				if (keyEvent == MotionEventController.ACTION_DOWN && buttonL1WasUp)
 				{
 					buttonL1WasUp = false;
 					gameObject.SendMessage("OnClick");
@@ -68,12 +68,12 @@ public class ButtonFiresClick : MonoBehaviour
 			}
 			if (buttonL2Controls)
 			{
-				int keyEvent = MogaConnection.mController.getKeyCode(104);
-				if (keyEvent == 1)
+				int keyEvent = MogaConnection.mController.getKeyCode(MotionEventController.KEYCODE_BUTTON_L2);
+				if (keyEvent == MotionEventController.ACTION_UP)
 				{
 					buttonL2WasUp = true;
 				}
-				if (keyEvent == 0 && buttonL2WasUp)
+				if (keyEvent == MotionEventController.ACTION_DOWN && buttonL2WasUp)
 				{
 					buttonL2WasUp = false;
 					gameObject.SendMessage("OnClick");
@@ -81,12 +81,12 @@ public class ButtonFiresClick : MonoBehaviour
 			}
 			if (buttonStartControls)
 			{
-				int keyEvent = MogaConnection.mController.getKeyCode(108);
-				if (keyEvent == 1)
+				int keyEvent = MogaConnection.mController.getKeyCode(MotionEventController.KEYCODE_BUTTON_START);
+				if (keyEvent == MotionEventController.ACTION_UP)
 				{
 					buttonStartWasUp = true;
 				}
-				if (keyEvent == 0 && buttonStartWasUp)
+				if (keyEvent == MotionEventController.ACTION_DOWN && buttonStartWasUp)
 				{
 					buttonStartWasUp = false;
 					gameObject.SendMessage("OnClick");
