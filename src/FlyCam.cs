@@ -14,10 +14,10 @@ public class FlyCam : MonoBehaviour {
 		if (WaypointCam.waypoints.Length > 0) {
 			// Distance is taken in local space; its magnitude is the same as the world distance to
 			// the waypoint.
-			Vector3 relativeVec = transform.InverseTransformPoint (new Vector3 (WaypointCam.waypoints [currentWaypoint].position.x, WaypointCam.waypoints [currentWaypoint].position.y, WaypointCam.waypoints [currentWaypoint].position.z));
-			Vector3 svrV3 = new Vector3 (WaypointCam.waypoints [currentWaypoint].position.x, WaypointCam.waypoints [currentWaypoint].position.y, WaypointCam.waypoints [currentWaypoint].position.z);
+			Vector3 relativeVec = transform.InverseTransformPoint (WaypointCam.waypoints [currentWaypoint].position);
+			Vector3 waypointPos = WaypointCam.waypoints [currentWaypoint].position;
 
-			Quaternion targetRotation = Quaternion.LookRotation (svrV3 - transform.position);
+			Quaternion targetRotation = Quaternion.LookRotation (waypointPos - transform.position);
 			transform.rotation = Quaternion.Slerp (transform.rotation, targetRotation, Time.deltaTime * rotateSpeed);
 
 			Vector3 forward = transform.TransformDirection (Vector3.forward);

@@ -50,12 +50,12 @@ public class MissileClick : MonoBehaviour
 		if (MogaConnection.connection == 1)
 		{
 			// Fire a missile with the moga buttons
-			int buttonRValue = MogaConnection.mController.getKeyCode(
+			int buttonL1Value = MogaConnection.mController.getKeyCode(
 																   MotionEventController.KEYCODE_BUTTON_L1);
-			int buttonLValue = MogaConnection.mController.getKeyCode(
+			int buttonL2Value = MogaConnection.mController.getKeyCode(
 			                                                       MotionEventController.KEYCODE_BUTTON_L2);
-			if (buttonRValue == MotionEventController.ACTION_DOWN ||
-			    buttonLValue == MotionEventController.ACTION_DOWN)
+			if (buttonL1Value == MotionEventController.ACTION_DOWN ||
+			    buttonL2Value == MotionEventController.ACTION_DOWN)
 			{
 				// One shot per press. It is re-armed only once both buttons report up.
 				if (controllerMissileAllowed)
@@ -64,8 +64,8 @@ public class MissileClick : MonoBehaviour
 					OnClick();
 				}
 			}
-			if (buttonRValue == MotionEventController.ACTION_UP &&
-			    buttonLValue == MotionEventController.ACTION_UP)
+			if (buttonL1Value == MotionEventController.ACTION_UP &&
+			    buttonL2Value == MotionEventController.ACTION_UP)
 			{
 				controllerMissileAllowed = true;
 			}

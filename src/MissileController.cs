@@ -19,9 +19,9 @@ public class MissileController : MonoBehaviour {
 			missileLabel = GameObject.Find("MissileButton/Label").GetComponent<UILabel>();
 		}
 		nextMissileCountdown = nextMissileCountdownTime;
-		int missileNosNum_ = PlayerPrefs.GetInt("missileNum", 0);
+		int missileNum = PlayerPrefs.GetInt("missileNum", 0);
 		if (missileLabel != null){
-			missileLabel.text = missileNosNum_.ToString();
+			missileLabel.text = missileNum.ToString();
 		}
 	}
 	
@@ -31,9 +31,9 @@ public class MissileController : MonoBehaviour {
 		if (missileLabel == null){
 			missileLabel = GameObject.Find("MissileButton/Label").GetComponent<UILabel>();
 		}
-		int missileNosNum_ = PlayerPrefs.GetInt("missileNum", 0);
+		int missileNum = PlayerPrefs.GetInt("missileNum", 0);
 		if (missileLabel != null){
-			missileLabel.text = missileNosNum_.ToString();
+			missileLabel.text = missileNum.ToString();
 		}
 	}
 	
@@ -44,18 +44,18 @@ public class MissileController : MonoBehaviour {
 	void onMissileButtonPushed(bool missileFired){
 		// The count lives in PlayerPrefs and is re-read on every press, so it persists across
 		// scenes and sessions.
-		int missileNosNum_ = PlayerPrefs.GetInt("missileNum", 0);
+		int missileNum = PlayerPrefs.GetInt("missileNum", 0);
 		
 		// At zero nothing fires, but the label is still refreshed.
-		if (missileNosNum_ > 0){	
+		if (missileNum > 0){	
 			this.audio.Play();
 			// The ammo count is only decremented after a successful spawn call.
 			Spawner.Spawn ( bulletPrefab, transform.position, transform.rotation);		
-			missileNosNum_--;
-			PlayerPrefs.SetInt("missileNum", missileNosNum_);
+			missileNum--;
+			PlayerPrefs.SetInt("missileNum", missileNum);
 		}
 		if (missileLabel != null){
-			missileLabel.text = missileNosNum_.ToString();
+			missileLabel.text = missileNum.ToString();
 		}
 	}
 }

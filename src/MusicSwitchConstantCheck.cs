@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class MusicSwitchConstantCheck : MonoBehaviour
 {
-	private float currentVolume;
-
 	void Start()
 	{
 		// Polls every 0.5 s, so a toggle takes effect within half a second.
@@ -14,10 +12,8 @@ public class MusicSwitchConstantCheck : MonoBehaviour
 	void CheckMusic()
 	{
 		// Only muting is forced. Otherwise the current volume is left as set.
-		currentVolume = gameObject.audio.volume;
 		if (PlayerPrefs.GetInt("musicEnabled", 1) > 0)
 		{
-			gameObject.audio.volume = currentVolume;
 			gameObject.audio.mute = false;
 		}
 		else

@@ -157,7 +157,7 @@ public class StarshipControls : MonoBehaviour {
 			}
 		}
 
-		Vector3 accDelta = new Vector3 (Input.acceleration.x, Input.acceleration.y, Input.acceleration.z);
+		Vector3 accDelta = Input.acceleration;
 		// Only readings longer than 1 g are scaled down; smaller ones keep their length so gentle
 		// tilts stay proportional.
 		if (accDelta.sqrMagnitude > 1) {
@@ -224,7 +224,7 @@ public class StarshipControls : MonoBehaviour {
 		float minX_ = -maxPitch;
 		if (!lockPosition){
 			// get current altitude
-			currentFloor = Mathf.Max(starshipWingLength*Mathf.Abs(Mathf.Sin(0.0174532924F*starshipOrientation.z)),starshipWingLength*Mathf.Abs(Mathf.Sin(0.0174532924F*tr.eulerAngles.x)));
+			currentFloor = Mathf.Max(starshipWingLength*Mathf.Abs(Mathf.Sin(Mathf.Deg2Rad*starshipOrientation.z)),starshipWingLength*Mathf.Abs(Mathf.Sin(Mathf.Deg2Rad*tr.eulerAngles.x)));
 			currentFloor += groundOffset;
 	
 			// ceiling & scenery limits
@@ -282,8 +282,8 @@ public class StarshipControls : MonoBehaviour {
 			//Lift and turn
 			rigidbody.AddForce (Vector3.up * -starshipOrientation.x/maxPitch * upForce * upForceSensitivity);
 			if (maxTurnRoll != 0){
-				rigidbody.AddForce (Vector3.right * Mathf.Cos(starshipOrientation.y * 0.0174532924f) * -starshipOrientation.z/maxTurnRoll * sideForce * upForceSensitivity);
-				rigidbody.AddForce (Vector3.forward * -Mathf.Sin(starshipOrientation.y * 0.0174532924f) * -starshipOrientation.z/maxTurnRoll * sideForce * upForceSensitivity);
+				rigidbody.AddForce (Vector3.right * Mathf.Cos(starshipOrientation.y * Mathf.Deg2Rad) * -starshipOrientation.z/maxTurnRoll * sideForce * upForceSensitivity);
+				rigidbody.AddForce (Vector3.forward * -Mathf.Sin(starshipOrientation.y * Mathf.Deg2Rad) * -starshipOrientation.z/maxTurnRoll * sideForce * upForceSensitivity);
 			}
 		}else{
 			Vector3 myRot;
